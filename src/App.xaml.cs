@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Threading;
+using Command = ZensaLix.Command;
 
 namespace CommandPlayer
 {

@@ -8,6 +8,7 @@ using ZensaLix.Command;
 using Telerik.Windows.Controls;
 using System.IO;
 using System.Windows.Markup;
+using UI = ZensaLix.Command.UI;
 
 namespace CommandPlayer
 {
@@ -147,7 +148,7 @@ namespace CommandPlayer
                 // empty message just returns to the start screen.
                 if (!String.IsNullOrEmpty(msg))
                 {
-                    UI.Assets.Icons.IconStatus errorIcon = new UI.Assets.Icons.IconStatus()
+                    UI.Theme.Icons.IconStatus errorIcon = new UI.Theme.Icons.IconStatus()
                     {
                         State = "Warning",
                     };
@@ -193,6 +194,8 @@ namespace CommandPlayer
         {
             String[] args = System.Environment.GetCommandLineArgs();
             ParseArgs(args);
+            // -p changes the title, whose binding was read before the arguments were parsed.
+            OnPropertyChanged("MainWindowTitle");
         }
 
         private void ParseArgs(String[] args)

@@ -10,6 +10,7 @@ using System.Windows.Media.Effects;
 using System.Diagnostics;
 
 using ZensaLix.Command.Data.LocalHost;
+using Command = ZensaLix.Command;
 
 namespace CommandPlayer
 {

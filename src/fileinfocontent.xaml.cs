@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using ZensaLix.Command;
+using Command = ZensaLix.Command;
 
 namespace CommandPlayer
 {
