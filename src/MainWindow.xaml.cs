@@ -541,8 +541,9 @@ namespace CommandPlayer
             try
             {
                 String brandFile = AppDomain.CurrentDomain.BaseDirectory + "\\brand.xaml";
-                FileStream fs = new FileStream(brandFile, FileMode.Open, FileAccess.Read);
-                ResourceDictionary rd = (ResourceDictionary)XamlReader.Load(fs);
+                ResourceDictionary rd;
+                using (FileStream fs = new FileStream(brandFile, FileMode.Open, FileAccess.Read))
+                    rd = (ResourceDictionary)XamlReader.Load(fs);
                 // Every lookup below reads MergedDictionaries[0], so the brand dictionary has to
                 // be the first merged dictionary.
                 this.Resources.MergedDictionaries.Add(rd);
@@ -558,7 +559,8 @@ namespace CommandPlayer
                     if (((DataTemplate)this.Resources.MergedDictionaries[0][BRAND_INFO_LOGO_COMPANY_TEMPLATE]).HasContent)
                         ImgLogoUserCtrl.Content = ((DataTemplate)this.Resources.MergedDictionaries[0][BRAND_INFO_LOGO_COMPANY_TEMPLATE]).LoadContent();
                 }
-                VisualStateManager.GoToElementState(((Viewbox)ImgLogoUserCtrl.Content), "White", false);
+                if (ImgLogoUserCtrl.Content is Viewbox)
+                    VisualStateManager.GoToElementState(((Viewbox)ImgLogoUserCtrl.Content), "White", false);
                 // The link text is read only when a URL is present.
                 if (this.Resources.MergedDictionaries[0][BRAND_INFO_URL] != null)
                 {
@@ -566,11 +568,10 @@ namespace CommandPlayer
                     CtlCompanyUrlText.Text = (String)this.Resources.MergedDictionaries[0][BRAND_INFO_URL_TEXT];
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Every failure here is logged as a missing file. That includes a bad XAML file, a
-                // wrong resource type and a malformed URL. The window then keeps its default look.
-                LOG.Error("brand.xaml file not found");
+                // On any failure the window keeps its default look.
+                LOG.Error("Exception loading brand.xaml", ex.Message);
             }
         }
         #endregion

@@ -35,6 +35,20 @@ namespace CommandPlayer
         #region Branding
         private void LoadBranding()
         {
+            string bitSize = string.Empty;
+            // Only Amd64, IA64 and X86 get a suffix; an AnyCPU build reports MSIL and shows no
+            // bitness.
+            if (Assembly.GetExecutingAssembly().GetName().ProcessorArchitecture == ProcessorArchitecture.Amd64 || Assembly.GetExecutingAssembly().GetName().ProcessorArchitecture == ProcessorArchitecture.IA64)
+            {
+                bitSize = " (64bit)";
+            }
+            else if (Assembly.GetExecutingAssembly().GetName().ProcessorArchitecture == ProcessorArchitecture.X86)
+            {
+                bitSize = " (32bit)";
+            }
+
+            TxtVersion.Text = Command.UI.Localization.Strings.AboutPanel_PlayerVersion + Assembly.GetExecutingAssembly().GetName().Version.ToString() + bitSize;
+
             // Load up brand.xaml
             try
             {
@@ -42,26 +56,13 @@ namespace CommandPlayer
                 // doubled one in the path.
                 string brand_file = AppDomain.CurrentDomain.BaseDirectory + "\\brand.xaml";
 
-                System.IO.FileStream custom = new System.IO.FileStream(brand_file, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                // Any missing file or malformed XAML jumps to the catch, skipping the version
-                // text, logo and link as well, not just the branding.
-                ResourceDictionary desc = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(custom);
-                custom.Close();
+                // A missing file or malformed XAML jumps to the catch, skipping the logo and link.
+                ResourceDictionary desc;
+                using (System.IO.FileStream custom = new System.IO.FileStream(brand_file, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                {
+                    desc = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(custom);
+                }
                 this.Resources.MergedDictionaries.Add(desc);
-
-                string bitSize = string.Empty;
-                // Only Amd64, IA64 and X86 get a suffix; an AnyCPU build reports MSIL and shows no
-                // bitness.
-                if (Assembly.GetExecutingAssembly().GetName().ProcessorArchitecture == ProcessorArchitecture.Amd64 || Assembly.GetExecutingAssembly().GetName().ProcessorArchitecture == ProcessorArchitecture.IA64)
-                {
-                    bitSize = " (64bit)";
-                }
-                else if (Assembly.GetExecutingAssembly().GetName().ProcessorArchitecture == ProcessorArchitecture.X86)
-                {
-                    bitSize = " (32bit)";
-                }
-
-                TxtVersion.Text = Command.UI.Localization.Strings.AboutPanel_PlayerVersion + Assembly.GetExecutingAssembly().GetName().Version.ToString() + bitSize;
 
                 // MergedDictionaries[0] is assumed to be the brand dictionary added above, so
                 // nothing may be merged before it.
@@ -70,9 +71,9 @@ namespace CommandPlayer
                     ImgLogoUserCtrl.Content = ((DataTemplate)Resources.MergedDictionaries[0][BRAND_INFO_LOGO_COMMAND_TEMPLATE]).LoadContent();
                 }
 
-                // Runs whether or not a logo was loaded; if the content is not a Viewbox the cast
-                // throws into the catch, and the URL below is then never set.
-                VisualStateManager.GoToElementState((FrameworkElement)((Viewbox)ImgLogoUserCtrl.Content), "White", false);
+                // Only a Viewbox logo has the "White" state; without one the URL is still set.
+                if (ImgLogoUserCtrl.Content is Viewbox)
+                    VisualStateManager.GoToElementState((FrameworkElement)((Viewbox)ImgLogoUserCtrl.Content), "White", false);
 
                 // The link text is read only when a URL is present, so a brand file with text but
                 // no URL leaves both empty.
@@ -84,8 +85,7 @@ namespace CommandPlayer
             }
             catch (Exception ex)
             {
-                // Logged for every failure in this block, not only a missing file.
-                LOG.Error("brand.xaml file not found");
+                LOG.Error("Exception loading brand.xaml", ex.Message);
             }
 
             // Load up license.rtf
@@ -93,17 +93,15 @@ namespace CommandPlayer
             {
                 string lic_file = AppDomain.CurrentDomain.BaseDirectory + "\\license.rtf";
 
-                // If Load throws, Close is skipped and the stream stays open until finalized.
-                System.IO.FileStream custom = new System.IO.FileStream(lic_file, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-
-                TextRange rg = new TextRange(TxtLicense.Document.ContentStart, TxtLicense.Document.ContentEnd);
-                rg.Load(custom, DataFormats.Rtf);
-
-                custom.Close();
+                using (System.IO.FileStream custom = new System.IO.FileStream(lic_file, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                {
+                    TextRange rg = new TextRange(TxtLicense.Document.ContentStart, TxtLicense.Document.ContentEnd);
+                    rg.Load(custom, DataFormats.Rtf);
+                }
             }
             catch (Exception ex)
             {
-                LOG.Error("license.rtf file not found");
+                LOG.Error("Exception loading license.rtf", ex.Message);
             }
             #endregion
         }
