@@ -29,7 +29,7 @@ namespace CommandPlayer
 
         #region Properties
 
-        private string _filename = "";
+        private string _commandLineFilename = "";
         public string Filename { 
             get { 
                 return m_Filename; 
@@ -178,13 +178,13 @@ namespace CommandPlayer
         {
             if (fileOpened)
             {
-                if (!String.IsNullOrEmpty(_filename))
+                if (!String.IsNullOrEmpty(_commandLineFilename))
                 {
                     // The open is queued on the dispatcher, so it runs after this event handler
                     // has returned rather than inside the panel's notification.
                     this.Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        OpenFile(_filename);
+                        OpenFile(_commandLineFilename);
                     }), null);
                 }
             }
@@ -284,7 +284,7 @@ namespace CommandPlayer
                         System.Environment.SetEnvironmentVariable("HARDWARE_ACCELERATION", "True");
                 }
                 else
-                    _filename = args[i];
+                    _commandLineFilename = args[i];
             }
         }
 
@@ -406,13 +406,13 @@ namespace CommandPlayer
             }
         }
 
-        private void OpenFile(string namefile)
+        private void OpenFile(string filename)
         {
             // Cleared first so the title drops the old name while the open runs. It stays cleared
             // if the open fails. Each assignment raises MainWindowTitle.
             Filename = string.Empty;
 
-            Filename = (this.PanelMain.OpenFile(namefile)) ? namefile : "";
+            Filename = (this.PanelMain.OpenFile(filename)) ? filename : "";
         }
 
         private void menuOpen_Click(object sender, Telerik.Windows.RadRoutedEventArgs e)
@@ -435,7 +435,7 @@ namespace CommandPlayer
 
             brandedAbout.ResizeMode = ResizeMode.NoResize;
             brandedAbout.HideMinimizeButton = true;
-            brandedAbout.Deactivated += new EventHandler(m_brandedAbout_Deactivated);
+            brandedAbout.Deactivated += new EventHandler(brandedAbout_Deactivated);
 
             // Open Modal
             brandedAbout.ShowDialog();
@@ -445,9 +445,9 @@ namespace CommandPlayer
         /// The About window closes as soon as it loses focus. The handler unsubscribes first so
         /// that Close does not run it again.
         /// </summary>
-        void m_brandedAbout_Deactivated(object sender, EventArgs e)
+        void brandedAbout_Deactivated(object sender, EventArgs e)
         {
-            ((RadWindow)sender).Deactivated -= m_brandedAbout_Deactivated;
+            ((RadWindow)sender).Deactivated -= brandedAbout_Deactivated;
             ((RadWindow)sender).Close();
         }
 
