@@ -57,12 +57,12 @@ namespace CommandPlayer
                 string brand_file = AppDomain.CurrentDomain.BaseDirectory + "\\brand.xaml";
 
                 // A missing file or malformed XAML jumps to the catch, skipping the logo and link.
-                ResourceDictionary desc;
-                using (System.IO.FileStream custom = new System.IO.FileStream(brand_file, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                ResourceDictionary rd;
+                using (System.IO.FileStream fs = new System.IO.FileStream(brand_file, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                 {
-                    desc = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(custom);
+                    rd = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(fs);
                 }
-                this.Resources.MergedDictionaries.Add(desc);
+                this.Resources.MergedDictionaries.Add(rd);
 
                 // MergedDictionaries[0] is assumed to be the brand dictionary added above, so
                 // nothing may be merged before it.
@@ -73,7 +73,7 @@ namespace CommandPlayer
 
                 // Only a Viewbox logo has the "White" state; without one the URL is still set.
                 if (ImgLogoUserCtrl.Content is Viewbox)
-                    VisualStateManager.GoToElementState((FrameworkElement)((Viewbox)ImgLogoUserCtrl.Content), "White", false);
+                    VisualStateManager.GoToElementState(((Viewbox)ImgLogoUserCtrl.Content), "White", false);
 
                 // The link text is read only when a URL is present, so a brand file with text but
                 // no URL leaves both empty.
@@ -93,10 +93,10 @@ namespace CommandPlayer
             {
                 string lic_file = AppDomain.CurrentDomain.BaseDirectory + "\\license.rtf";
 
-                using (System.IO.FileStream custom = new System.IO.FileStream(lic_file, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                using (System.IO.FileStream fs = new System.IO.FileStream(lic_file, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                 {
                     TextRange rg = new TextRange(TxtLicense.Document.ContentStart, TxtLicense.Document.ContentEnd);
-                    rg.Load(custom, DataFormats.Rtf);
+                    rg.Load(fs, DataFormats.Rtf);
                 }
             }
             catch (Exception ex)
