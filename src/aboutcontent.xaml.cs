@@ -16,11 +16,11 @@ namespace CommandPlayer
 {
     public partial class AboutContent
     {
+        private static readonly ZensaLix.Command.Log LOG = ZensaLix.Command.Log.GetThisLog();
         /// <summary>
         /// Resource keys looked up in the dictionary loaded from brand.xaml; a brand file must
         /// define entries under these exact names.
         /// </summary>
-        private static readonly ZensaLix.Command.Log LOG = ZensaLix.Command.Log.GetThisLog();
         public static string BRAND_INFO_LOGO_COMMAND_TEMPLATE = "LogoCommandTemplate";
         public static string BRAND_INFO_URL = "BrandURL";
         public static string BRAND_INFO_URL_TEXT = "BrandURLText";
